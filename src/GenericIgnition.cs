@@ -55,9 +55,7 @@ namespace VehicleDynamics
                 Status = KeyStatus;
             }
             
-            // The event carries the key position, not the effective Status, so listeners may see
-            // Ignite while Status is Drive or Off.
-            OnStatusChanged?.Invoke(KeyStatus);
+            OnStatusChanged?.Invoke(Status);
         }
         public override void OnStartSpawn()
         {

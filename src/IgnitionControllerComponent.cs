@@ -22,10 +22,7 @@ namespace VehicleDynamics
         {
             // The controller is created here, so Init must run before any other member is used.
             ignitionController = new IgnitionController();
-            // This adds the delegate value the field holds right now. Handlers added to
-            // OnStatusChanged later are not in that value, and if the field is still null nothing
-            // is added.
-            ignitionController.OnStatusChanged += OnStatusChanged;
+            ignitionController.OnStatusChanged += ForwardStatusChanged;
         }
 
         public override void InjectDependencies(IContainer container)
@@ -68,8 +65,13 @@ namespace VehicleDynamics
         {
             if (ignitionController != null)
             {
-                ignitionController.OnStatusChanged -= OnStatusChanged;
+                ignitionController.OnStatusChanged -= ForwardStatusChanged;
             }
+        }
+
+        private void ForwardStatusChanged(IgnitionState status)
+        {
+            OnStatusChanged?.Invoke(status);
         }
     }
 }

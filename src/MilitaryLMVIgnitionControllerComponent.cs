@@ -66,7 +66,7 @@ namespace VehicleDynamics
 
       public IgnitionState KeyStatus { get; private set; }
 
-      public bool IsBlocked { get; }
+      public bool IsBlocked => _isblocked;
 
       #endregion
       

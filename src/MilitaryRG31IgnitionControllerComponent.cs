@@ -57,7 +57,7 @@ namespace VehicleDynamics
 
       private bool _isblocked;
 
-      public bool IsBlocked { get; }
+      public bool IsBlocked => _isblocked;
 
       #endregion
 

@@ -5,7 +5,7 @@ using VehiclePhysics;
 namespace VehicleDynamics
 {
 	[System.Serializable]
-	public class PowerTrain {
+	public class PowerTrain : IEngine {
 
 		#region Configuration
 		[Header("Configuration")]
@@ -42,6 +42,8 @@ namespace VehicleDynamics
 		public bool IgnitionEnabled;
 		private bool EngineRunning;
 		public bool IsRunning { get { return EngineRunning; } }
+		public float MinRpm { get { return IdleRPM; } }
+		public float Rpm() { return EngineRpm; }
 
 		[Header("Inputs")]
 		public int gear;

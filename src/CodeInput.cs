@@ -1,0 +1,7 @@
+namespace VehicleDynamics
+{
+    public enum CodeInput
+    {
+        Pedals_States6
+    }
+}

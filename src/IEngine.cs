@@ -1,0 +1,11 @@
+namespace VehicleDynamics
+{
+    public interface IEngine
+    {
+        float MinRpm { get; }
+
+        float Rpm();
+
+        void BlockFuelFlow(bool isBlocked);
+    }
+}

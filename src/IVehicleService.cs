@@ -1,0 +1,13 @@
+using System;
+
+namespace VehicleDynamics
+{
+    public interface IVehicleService
+    {
+        event Action OnStartSpawn;
+
+        event Action OnCompletedSpawn;
+
+        void SubscribeVehicleReady(Action onVehicleReady);
+    }
+}

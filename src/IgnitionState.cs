@@ -1,0 +1,9 @@
+namespace VehicleDynamics
+{
+    public enum IgnitionState
+    {
+        Off,
+        Drive,
+        Ignite
+    }
+}

@@ -1,0 +1,11 @@
+namespace VehicleDynamics
+{
+    // Same values as VehicleBase.VehicleSleepCriteria, which SleepCriteriaExtension casts from.
+    public enum SleepCriteria
+    {
+        Never,
+        Relaxed,
+        Normal,
+        Strict
+    }
+}
