@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public class AnimationCurve
     {
-        public Keyframe[] keys;
+        private readonly Keyframe[] keys;
 
         public AnimationCurve(params Keyframe[] keys)
         {

@@ -2,7 +2,7 @@
 // dependencies.
 namespace Zenject
 {
-    [System.AttributeUsage(System.AttributeTargets.Method | System.AttributeTargets.Field | System.AttributeTargets.Property)]
+    [System.AttributeUsage(System.AttributeTargets.Method)]
     public sealed class InjectAttribute : System.Attribute
     {
     }
