@@ -86,7 +86,7 @@ namespace VehicleDynamics
 
             // Falls back to the right wheel when the axle has no middle wheel.
             index = _vehicleBase.GetWheelIndex(axle, VehicleBase.WheelPos.Right);
-            if (_vehicleBase.wheelState[index] == null)
+            if (index < 0 || _vehicleBase.wheelState[index] == null)
             {
                 return -1;
             }
@@ -179,6 +179,8 @@ namespace VehicleDynamics
             if (!_initialized ||
                 _vehicleBase.wheelState == null ||
                 _vehicleBase.wheelState.Length == 0 ||
+                _wheelIndexFront < 0 ||
+                _wheelIndexRear < 0 ||
                 _isRespawnVehicle)
             {
                 Slope = 0f;

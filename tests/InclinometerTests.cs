@@ -52,6 +52,10 @@ namespace VehicleDynamics.Tests
             Time.Step(0.02f);
             Assert.Equal(-40f, inclinometer.Slope, 3);
             Assert.Equal(-50f, inclinometer.Grade);
+
+            inclinometer.SetVehiclePhysics(new VehicleBase(2, VehicleBase.WheelPos.Left));
+            Time.Step(0.02f);
+            Assert.Equal(0f, inclinometer.Slope);
         }
 
         [Fact]
