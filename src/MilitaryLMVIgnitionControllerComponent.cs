@@ -158,7 +158,7 @@ namespace VehicleDynamics
       public override void OnUpdate()
       {
         base.OnUpdate();
-        IgnitionState previousventana = Status;
+        IgnitionState previousStatus = Status;
         
         // if the ignition is blocked then the ignition status is not updated
         if (_isblocked)
@@ -172,14 +172,14 @@ namespace VehicleDynamics
         Status = GetIgnitionState();
         
         // The bus is written only when Status changes.
-        if (Status != previousventana)
+        if (Status != previousStatus)
         {
           SetBus(Status);
         }
         
         _currentStatus = Status.ToString();
 
-        if (previousventana != Status)
+        if (previousStatus != Status)
         {
           OnStatusChanged?.Invoke(Status);
         }

@@ -239,7 +239,7 @@ namespace VehicleDynamics
       public override void OnUpdate()
       {
         base.OnUpdate();
-        IgnitionState previousventana = Status;
+        IgnitionState previousStatus = Status;
         
         // if the ignition is blocked then the ignition status is not updated
         if (_isblocked)
@@ -254,7 +254,7 @@ namespace VehicleDynamics
         
         Status = GetIgnitionState();
         
-        if (Status != previousventana)
+        if (Status != previousStatus)
         {
           SetBus(Status);
         }
@@ -262,13 +262,13 @@ namespace VehicleDynamics
         _currentStatus = Status.ToString();
         
         
-        if (previousventana != Status)
+        if (previousStatus != Status)
         {
           OnStatusChanged?.Invoke(Status);
 
           // Going straight from Ignite to Off, for example when power is cut while cranking,
           // lights every panel warning lamp for 5 s.
-          if (previousventana == IgnitionState.Ignite && Status == IgnitionState.Off)
+          if (previousStatus == IgnitionState.Ignite && Status == IgnitionState.Off)
           {
             ActivateLedSignals();
           }
