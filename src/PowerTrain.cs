@@ -96,7 +96,7 @@ namespace VehicleDynamics
 			if (gear >= 0 && gear < TorqueCurves.Count)
 			{
 				// Interpolate torque from the given curves
-				MaxTorque = TorqueCurves[gear].Evaluate(((float)EngineRpm) /1000) * 1000; // [Nm] for gearbox output shaft
+				MaxTorque = TorqueCurves[gear].Evaluate(EngineRpm /1000) * 1000; // [Nm] for gearbox output shaft
 				GearRatio = GearsRatios.Evaluate(gear);
 			}
 			else
