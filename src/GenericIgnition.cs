@@ -12,13 +12,7 @@ namespace VehicleDynamics
         public IgnitionState Status { get; private set; }
         public IgnitionState KeyStatus { get; private set; }
         public event System.Action<IgnitionState> OnStatusChanged;
-        private float _rpmThreshold;
-
-        private float rpmThreshold
-        {
-	        get => _rpmThreshold;
-	        set => _rpmThreshold = value;
-        }
+        private float rpmThreshold;
         private IEngine _engine;
         
         public override void InjectDependencies(IContainer container)
