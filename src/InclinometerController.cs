@@ -104,25 +104,25 @@ namespace VehicleDynamics
             {
                 // Euler angles are 0..360; values above 180 are mapped to negative, so 350 becomes
                 // -10.
-                float rollingSum = this.transform.rotation.eulerAngles.z;
+                float rolling = this.transform.rotation.eulerAngles.z;
 
-                if (rollingSum > 180f)
+                if (rolling > 180f)
                 {
-                    rollingSum -= 360f;
+                    rolling -= 360f;
                 }
 
-                float tmpRolling = rollingSum;
+                float absRolling = rolling;
 
-                if (tmpRolling < 0)
+                if (absRolling < 0)
                 {
-                    tmpRolling *= -1;
+                    absRolling *= -1;
                 }
 
                 // Reading the property updates the peak, so MaxRolling only grows while Rolling is
                 // read.
-                if (tmpRolling > MaxRolling)
+                if (absRolling > MaxRolling)
                 {
-                    MaxRolling = tmpRolling;
+                    MaxRolling = absRolling;
                 }
 
                 if (MaxRolling > 180f)
@@ -131,7 +131,7 @@ namespace VehicleDynamics
                 }
 
                 // The sign is inverted for the reported value.
-                return (rollingSum * (-1));
+                return (rolling * (-1));
             }
         }
         
@@ -140,23 +140,23 @@ namespace VehicleDynamics
             get
             {
                 // Same mapping and peak tracking as Rolling, on the x axis.
-                float pitchingSum = this.transform.rotation.eulerAngles.x;
+                float pitching = this.transform.rotation.eulerAngles.x;
 
-                if (pitchingSum > 180f)
+                if (pitching > 180f)
                 {
-                    pitchingSum -= 360f;
+                    pitching -= 360f;
                 }
 
-                float tmpPitching = pitchingSum;
+                float absPitching = pitching;
 
-                if (tmpPitching < 0)
+                if (absPitching < 0)
                 {
-                    tmpPitching *= -1;
+                    absPitching *= -1;
                 }
 
-                if (tmpPitching > MaxPitching)
+                if (absPitching > MaxPitching)
                 {
-                    MaxPitching = tmpPitching;
+                    MaxPitching = absPitching;
                 }
 
                 if (MaxPitching > 180f)
@@ -164,7 +164,7 @@ namespace VehicleDynamics
                     MaxPitching = 180f;
                 }
 
-                return (pitchingSum * (-1));
+                return (pitching * (-1));
             }
         }
         
